@@ -9,7 +9,7 @@ public GoogleAnalyticsV3 ga;
 	// Use this for initialization
 	void Start () {
 		// Requests a new ad at each round start, replacing the static one held by the menu script.
-		Menu.RequestInterstitial();
+		MenuManager.RequestInterstitial();
 		for(int i=0;i<Theme.Length;i++){
 			Theme[i].gameObject.SetActive(false);
 		}

@@ -94,7 +94,7 @@ public class TryAgain : MonoBehaviour {
 
 	void ShowAd(){
 		Debug.Log ("Call The ShowAd In The Menu Function");
-		Menu.ShowAd();
+		MenuManager.ShowAd();
 	}
 	
 	void MakeScoreTrue(){
