@@ -534,7 +534,7 @@ namespace UnityEngine {
 		}
 
 		static IEnumerable<MonoBehaviour> Running() {
-			return Live<MonoBehaviour>().Where(b => !b.gameObject.gone && b.gameObject.activeInHierarchy && b.enabled);
+			return Live<MonoBehaviour>().Where(b => b.enabled);
 		}
 
 		static void Begin(MonoBehaviour behaviour) {
