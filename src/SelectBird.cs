@@ -14,17 +14,17 @@ public class SelectBird : MonoBehaviour {
 	public GUITexture Rect,CollectingObj;
 	public GUIText TotalCollectObjText;
 	/// <summary>
-	/// Reference layout size of 800 by 1280; GuitextureSeizer scales pixel sizes from it to the
+	/// Reference layout size of 800 by 1280; GuiTextureSizer scales pixel sizes from it to the
 	/// real screen.
 	/// </summary>
-	private float ActualWidth = 800;
-	private float ActualHeigh = 1280;
+	private float ReferenceWidth = 800;
+	private float ReferenceHeight = 1280;
 	public string isRewardedVideo;
 
 	// Use this for initialization
 	void Start () {
-		GuitextureSeizer(Rect,140,80);
-		GuitextureSeizer(CollectingObj,60,60);
+		GuiTextureSizer(Rect,140,80);
+		GuiTextureSizer(CollectingObj,60,60);
 		CurrentCount = 0;
 		for(int i=0;i<Birds.Length;i++){
 			Birds[i].gameObject.SetActive(false);
@@ -334,8 +334,8 @@ public class SelectBird : MonoBehaviour {
 	/// <summary>
 	/// Example: on a 1080 by 1920 screen, a 140 by 80 inset becomes 189 by 120 pixels.
 	/// </summary>
-	void GuitextureSeizer(GUITexture ActualTexture,float TexWidth,float TexHeight){
-		ActualTexture.pixelInset = new Rect(0, 0, Screen.width * (TexWidth / ActualWidth), Screen.height * (TexHeight/ ActualHeigh));
+	void GuiTextureSizer(GUITexture ActualTexture,float TexWidth,float TexHeight){
+		ActualTexture.pixelInset = new Rect(0, 0, Screen.width * (TexWidth / ReferenceWidth), Screen.height * (TexHeight/ ReferenceHeight));
 	}
 	
 }
