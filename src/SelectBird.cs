@@ -218,16 +218,16 @@ public class SelectBird : MonoBehaviour {
 	/// <summary>
 	/// Waits one frame at a time until the placement is ready, and never gives up.
 	/// </summary>
-	IEnumerator ShowAd(string isRewardedVideo)
+	IEnumerator ShowAd(string placementId)
 	{
-		while (!Advertisement.IsReady(isRewardedVideo))
+		while (!Advertisement.IsReady(placementId))
 		{
 			yield return null;
 		}
 
 		var options = new ShowOptions { resultCallback = AdCallbackhandler };
 		
-		Advertisement.Show(isRewardedVideo,options);
+		Advertisement.Show(placementId,options);
 		Debug.Log("Showing the ad");
 	}
 	

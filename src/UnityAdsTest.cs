@@ -34,10 +34,10 @@ using UnityEngine.Advertisements;
 		}
 	}
 
-	IEnumerator ShowAd(string isRewardedVideo){
+	IEnumerator ShowAd(string placementId){
 	
 		  //! wait untill  Ad is Ready
-		while (!Advertisement.IsReady(isRewardedVideo)) 
+		while (!Advertisement.IsReady(placementId)) 
 		{
 		yield return null;
 		}
@@ -45,7 +45,7 @@ using UnityEngine.Advertisements;
 		//! call the calbackfunction
 	    var options = new ShowOptions { resultCallback = AdCallbackhandler };
 	    // The result arrives in AdCallbackhandler, which only logs it.
-	    Advertisement.Show(isRewardedVideo,options);
+	    Advertisement.Show(placementId,options);
 	    }
 
 	
