@@ -15,7 +15,7 @@ using UnityEngine.Advertisements;
 
         }
   
-	void  AdCallbackhandler(UnityEngine.Advertisements.ShowResult result)
+	void  AdCallbackhandler(ShowResult result)
 	{
 		switch (result)
 		{
